@@ -1,3 +1,5 @@
+using System.Data;
+using System.IO;
 using System.Windows.Forms;
 using DevExpress.Utils.Controls;
 using DevExpress.XtraBars;
@@ -110,6 +112,29 @@ namespace Language.Tests
             panel.Controls.Add(label);
             LanguageProvider.SetLanToPanel(panel);
             Assert.Equal("姓名", label.Text);
+        }
+
+        [Fact]
+        public void MessagesComeFromTheLanguageDllInTheCurrentLanguage()
+        {
+            LanguageControl.LoadLanguage(Path.GetDirectoryName(typeof(LanguageControl).Assembly.Location));
+            LanguageControl.CurrentLanguageType = "CN";
+            Assert.Equal("保存成功。", MSG.GetMsg("MSG_SAVED", "Msg.xml"));
+            LanguageControl.CurrentLanguageType = "EN";
+            Assert.Equal("Saved successfully.", MSG.GetMsg("MSG_SAVED", "Msg.xml"));
+            Assert.Equal("No MSG", MSG.GetMsg("NO_SUCH", "Msg.xml"));
+            Assert.Equal("", MSG.GetMsg("MSG_SAVED", ""));
+        }
+
+        [Fact]
+        public void MenuEnglishNamesComeFromTheLanguageDll()
+        {
+            LanguageControl.LoadLanguage(Path.GetDirectoryName(typeof(LanguageControl).Assembly.Location));
+            Assert.Equal("Save", LanguageControl.GetMenuEnglishNameByCHN("保存", "Menu.xml"));
+            Assert.Equal("帮助", LanguageControl.GetMenuEnglishNameByCHN("帮助", "Menu.xml"));
+            DataSet ds = new LanguageControl().GetMenuLanguageData("Menu.xml");
+            Assert.Equal("Exit", LanguageControl.GetMenuEnglishName(ds, "mnuExit"));
+            Assert.Equal("None Name", LanguageControl.GetMenuEnglishName(ds, "mnuHelp"));
         }
     }
 }

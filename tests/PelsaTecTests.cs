@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using DevExpress.Utils.Controls;
 using DevExpress.XtraBars;
@@ -113,6 +114,19 @@ namespace Language.Tests
             panel.Controls.Add(label);
             LanguageProvider.SetLanToPanel(panel);
             Assert.Equal("名稱", label.Text);
+        }
+
+        [Fact]
+        public void MessagesComeFromTheLanguageDll()
+        {
+            LanguageProvider.LoadLanguage(Path.GetDirectoryName(typeof(LanguageProvider).Assembly.Location));
+            LanguageProvider.CurrentLanguageType = LanguageType.ENG;
+            Assert.Equal("Saved successfully.", MSG.GetMsg("MSG_SAVED", "Main.xml"));
+            LanguageProvider.CurrentLanguageType = LanguageType.CHN_T;
+            Assert.Equal("儲存成功。", MSG.GetMsg("MSG_SAVED", "Main.xml"));
+            Assert.Equal("保存成功。", LanguageProvider.GetMessage("CHN_S", "MSG_SAVED", "Main.xml"));
+            Assert.Equal("No MSG", MSG.GetMsg("NO_SUCH", "Main.xml"));
+            Assert.Equal("", MSG.GetMsg("MSG_SAVED", ""));
         }
     }
 }

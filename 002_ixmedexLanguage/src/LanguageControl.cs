@@ -81,8 +81,8 @@ namespace ixmedex.Language
             foreach (XmlNode nodelan in lanlist_P1)
             {
                 XmlElement e_nodelan = (XmlElement)nodelan;
-                // LanguageType is never compared: a match needs the outer ISID and the inner
-                // InfoName to both equal the tag, and the first such child wins.
+                // The outer ISID picks the message, then the child whose InfoName equals
+                // LanguageType gives its text; the first such child wins.
                 if (e_nodelan.Attributes["ISID"].Value.ToString() == ISID)
                 {
                     XmlNodeList lanlist = nodelan.ChildNodes;
@@ -90,7 +90,7 @@ namespace ixmedex.Language
                     {
                         XmlElement e_lannode = (XmlElement)lannode;
 
-                        if (e_lannode.Attributes["InfoName"].Value.ToString() == ISID)
+                        if (e_lannode.Attributes["InfoName"].Value.ToString() == LanguageType)
                         {
                             message = e_lannode.InnerText;
                             return message;
