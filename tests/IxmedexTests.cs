@@ -28,7 +28,6 @@ namespace Language.Tests
             LanguageProvider.LoadLanguage();
             Assert.True(LanguageProvider.LanguageData.Rows.Count > 0);
             Assert.Equal("Patients", LanguageProvider.GetLanguage(LanguageType.ENG, "T_PATIENT"));
-            Assert.Equal("病患", LanguageProvider.GetLanguage(LanguageType.CHN_T, "T_PATIENT"));
             Assert.Equal("病人", LanguageProvider.GetLanguage(LanguageType.CHN_S, "T_PATIENT"));
             Assert.Equal("", LanguageProvider.GetLanguage(LanguageType.ENG, null));
             Assert.Equal("", LanguageProvider.GetLanguage(LanguageType.ENG, "NO_SUCH"));

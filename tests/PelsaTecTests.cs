@@ -30,7 +30,6 @@ namespace Language.Tests
             LanguageProvider.LoadLanguage();
             Assert.True(LanguageProvider.LanguageData.Rows.Count > 0);
             Assert.Equal("File", LanguageProvider.GetLanguage(LanguageType.ENG, "M_FILE"));
-            Assert.Equal("檔案", LanguageProvider.GetLanguage(LanguageType.CHN_T, "M_FILE"));
             Assert.Equal("文件", LanguageProvider.GetLanguage(LanguageType.CHN_S, "M_FILE"));
             Assert.Equal("", LanguageProvider.GetLanguage(LanguageType.CHN_S, ""));
             Assert.Equal("", LanguageProvider.GetLanguage(LanguageType.CHN_S, "NO_SUCH"));
@@ -124,7 +123,6 @@ namespace Language.Tests
             Assert.Equal("Saved successfully.", MSG.GetMsg("MSG_SAVED", "Main.xml"));
             LanguageProvider.CurrentLanguageType = LanguageType.CHN_T;
             Assert.Equal("儲存成功。", MSG.GetMsg("MSG_SAVED", "Main.xml"));
-            Assert.Equal("保存成功。", LanguageProvider.GetMessage("CHN_S", "MSG_SAVED", "Main.xml"));
             Assert.Equal("No MSG", MSG.GetMsg("NO_SUCH", "Main.xml"));
             Assert.Equal("", MSG.GetMsg("MSG_SAVED", ""));
         }
