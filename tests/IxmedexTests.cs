@@ -1,5 +1,6 @@
 using System.Data;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Utils.Controls;
 using DevExpress.XtraBars;
@@ -29,6 +30,7 @@ namespace Language.Tests
             Assert.True(LanguageProvider.LanguageData.Rows.Count > 0);
             Assert.Equal("Patients", LanguageProvider.GetLanguage(LanguageType.ENG, "T_PATIENT"));
             Assert.Equal("病人", LanguageProvider.GetLanguage(LanguageType.CHN_S, "T_PATIENT"));
+            Assert.Equal("Patients", LanguageProvider.GetLanguage(LanguageType.DEFAULT, "T_PATIENT"));
             Assert.Equal("", LanguageProvider.GetLanguage(LanguageType.ENG, null));
             Assert.Equal("", LanguageProvider.GetLanguage(LanguageType.ENG, "NO_SUCH"));
         }
@@ -40,14 +42,16 @@ namespace Language.Tests
             var file = new ToolStripMenuItem("File") { AccessibleName = "M_FILE" };
             var save = new ToolStripMenuItem("Save") { Tag = new LanTag("M_SAVE") };
             var exit = new ToolStripMenuItem("Exit") { AccessibleName = "M_EXIT" };
+            var close = new ToolStripMenuItem("Close") { AccessibleName = "Close" };
             file.DropDownItems.Add(save);
             file.DropDownItems.Add(exit);
+            file.DropDownItems.Add(close);
             var help = new ToolStripMenuItem("Help") { Tag = new LanTag("NO_SUCH") };
             var menu = new MenuStrip();
             menu.Items.Add(file);
             menu.Items.Add(help);
             LanguageProvider.SetLanToMenuStrip(menu);
-            Assert.Equal(new[] { "檔案", "儲存", "結束", "Help" }, new[] { file.Text, save.Text, exit.Text, help.Text });
+            Assert.Equal(new[] { "檔案", "儲存", "結束", "Close", "Help" }, new[] { file.Text, save.Text, exit.Text, close.Text, help.Text });
 
             var root = new TreeNode("Patients") { Tag = new LanTag("T_PATIENT") };
             var child = new TreeNode("Records") { Tag = new LanTag("T_RECORD") };
@@ -134,6 +138,25 @@ namespace Language.Tests
             DataSet ds = new LanguageControl().GetMenuLanguageData("Menu.xml");
             Assert.Equal("Exit", LanguageControl.GetMenuEnglishName(ds, "mnuExit"));
             Assert.Equal("None Name", LanguageControl.GetMenuEnglishName(ds, "mnuHelp"));
+        }
+
+        [Fact]
+        public void MenuNamesFallBackWhenTheLanguageDllIsMissing()
+        {
+            // The assembly loads once per process, so it is unloaded here to start as a program
+            // whose folder has no language DLL.
+            FieldInfo field = typeof(LanguageControl).GetField("_LanguageAssembly", BindingFlags.NonPublic | BindingFlags.Static);
+            object loaded = field.GetValue(null);
+            field.SetValue(null, null);
+            try
+            {
+                LanguageControl.LoadLanguage(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+                Assert.Equal("保存", LanguageControl.GetMenuEnglishNameByCHN("保存", "Menu.xml"));
+            }
+            finally
+            {
+                field.SetValue(null, loaded);
+            }
         }
     }
 }

@@ -42,14 +42,16 @@ namespace Language.Tests
             var file = new ToolStripMenuItem("File") { Tag = new LanTag("M_FILE") };
             var open = new ToolStripMenuItem("Open") { Tag = new LanTag("M_OPEN") };
             var exit = new ToolStripMenuItem("Exit") { AccessibleName = "M_EXIT" };
+            var close = new ToolStripMenuItem("Close") { AccessibleName = "Close" };
             file.DropDownItems.Add(open);
             file.DropDownItems.Add(exit);
+            file.DropDownItems.Add(close);
             var help = new ToolStripMenuItem("Help") { Tag = new LanTag("NO_SUCH") };
             var menu = new MenuStrip();
             menu.Items.Add(file);
             menu.Items.Add(help);
             LanguageProvider.SetLanToMenuStrip(menu);
-            Assert.Equal(new[] { "文件", "打开", "退出", "Help" }, new[] { file.Text, open.Text, exit.Text, help.Text });
+            Assert.Equal(new[] { "文件", "打开", "退出", "Close", "Help" }, new[] { file.Text, open.Text, exit.Text, close.Text, help.Text });
 
             var root = new TreeNode("Settings") { Tag = new LanTag("T_SETTINGS") };
             var child = new TreeNode("Language") { Tag = new LanTag("T_LANGUAGE") };

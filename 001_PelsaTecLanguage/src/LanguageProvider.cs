@@ -101,6 +101,7 @@ namespace PelsaTec.Language
             // loading.
             xdoc.XmlResolver = null;
             xdoc.Load(sr);
+            sr.Close();
             // Throws if the root is not named LanguageLibrary, because SelectSingleNode then
             // returns null.
             XmlNodeList xnl = xdoc.SelectSingleNode("LanguageLibrary").ChildNodes;
@@ -187,6 +188,7 @@ namespace PelsaTec.Language
             XmlDocument xdoc = new System.Xml.XmlDocument();
             xdoc.XmlResolver = null;
             xdoc.Load(sr);
+            sr.Close();
             return xdoc;
         }
 
@@ -298,12 +300,12 @@ namespace PelsaTec.Language
                 }
                 else
                 {
-                    // Without a LanguageISID tag, AccessibleName serves as the ISID; the empty
-                    // result is assigned here, unlike at the top level.
+                    // Without a LanguageISID tag, AccessibleName serves as the ISID; as at the top
+                    // level, an empty result keeps the existing text.
                     if (item.AccessibleName != null)
                     {
                         string lanName = LanguageProvider.GetLanguage(_CurrentLanguageType, item.AccessibleName);
-                        item.Text = lanName;
+                        if (lanName != string.Empty) item.Text = lanName;
                     }
                 }
                 // Recurses into any submenu that has items, so every depth is translated.

@@ -75,6 +75,7 @@ namespace ixmedex.Language
             // parsed.
             m_XmlDocument.XmlResolver = null;
             m_XmlDocument.Load(sr);
+            sr.Close();
             // Assumes a "Languages" root whose children are all elements carrying an ISID
             // attribute; a comment node or a missing attribute throws here.
             XmlNodeList lanlist_P1 = m_XmlDocument.SelectSingleNode("Languages").ChildNodes;
@@ -162,6 +163,7 @@ namespace ixmedex.Language
         {
             Stream stream = null;
             DataSet ds = new DataSet();
+            if (null == asm) return null;
             string[] rNames = asm.GetManifestResourceNames();
             foreach (string resourceName in rNames)
             {
@@ -180,8 +182,8 @@ namespace ixmedex.Language
                     return ds;
                 }
             }
-            // Null means no resource matched; callers check for null as well as for an empty table
-            // set.
+            // Null means no language assembly was loaded or no resource matched; callers check for
+            // null as well as for an empty table set.
             return null;
         }
     }

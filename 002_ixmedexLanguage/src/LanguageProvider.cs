@@ -118,6 +118,7 @@ namespace ixmedex.Language{
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;
 			doc.Load(sr);
+			sr.Close();
 			return doc;
 		}
 
@@ -156,6 +157,8 @@ namespace ixmedex.Language{
 			//退出条件判断
 			if(rows == null || rows.Length <= 0) return string.Empty;
 
+			// DEFAULT has no column of its own and reads the ENG text, the provider's starting language.
+			if(type == LanguageType.DEFAULT) type = LanguageType.ENG;
 			//返回具体类型
 			return rows[0][type.ToString()].ToString();
 		}
@@ -229,7 +232,7 @@ namespace ixmedex.Language{
 				else if(item.AccessibleName != null )
 				{
 					string text = LanguageProvider.GetLanguage(_CurrentLanguageType,item.AccessibleName);
-					item.Text = text;
+					if(text != string.Empty) item.Text = text;
 				}
 				// Recurses only into ToolStripMenuItem children, so nested menus of any depth get
 				// translated.
@@ -251,7 +254,7 @@ namespace ixmedex.Language{
 					string isid = ((ILanguageSupport)item.Tag).LanguageISID;
 					string text = LanguageProvider.GetLanguage(_CurrentLanguageType,isid);
 					// Top-level items keep their design-time text when no translation is found;
-					// submenu items are overwritten even with an empty string.
+					// tagged submenu items are overwritten even with an empty string.
 					if(text != string.Empty) item.Text = text;
 				}
 				else if(item.AccessibleName != null )
