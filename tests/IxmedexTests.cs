@@ -143,8 +143,8 @@ namespace Language.Tests
         [Fact]
         public void MenuNamesFallBackWhenTheLanguageDllIsMissing()
         {
-            // The assembly loads once per process, so it is unloaded here to start as a program
-            // whose folder has no language DLL.
+            // The assembly loads once per process, so the loaded one is cleared here to start as a
+            // program whose folder has no language DLL, and put back afterwards.
             FieldInfo field = typeof(LanguageControl).GetField("_LanguageAssembly", BindingFlags.NonPublic | BindingFlags.Static);
             object loaded = field.GetValue(null);
             field.SetValue(null, null);
