@@ -78,8 +78,8 @@ namespace ixmedex.Language
             sr.Close();
             // Assumes a "Languages" root whose children are all elements carrying an ISID
             // attribute; a comment node or a missing attribute throws here.
-            XmlNodeList lanlist_P1 = m_XmlDocument.SelectSingleNode("Languages").ChildNodes;
-            foreach (XmlNode nodelan in lanlist_P1)
+            XmlNodeList msglist = m_XmlDocument.SelectSingleNode("Languages").ChildNodes;
+            foreach (XmlNode nodelan in msglist)
             {
                 XmlElement e_nodelan = (XmlElement)nodelan;
                 // The outer ISID picks the message, then the child whose InfoName equals
