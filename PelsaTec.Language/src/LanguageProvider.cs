@@ -416,10 +416,10 @@ namespace PelsaTec.Language
         {
             // Only direct children are visited; controls nested deeper must translate themselves
             // in SetLanguage.
-            foreach (System.Windows.Forms.Control line in panel.Controls)
+            foreach (System.Windows.Forms.Control ctrl in panel.Controls)
             {
-                if (line is ILanguageSupport)
-                    (line as ILanguageSupport).SetLanguage();
+                if (ctrl is ILanguageSupport)
+                    (ctrl as ILanguageSupport).SetLanguage();
             }
         }
 
@@ -429,10 +429,10 @@ namespace PelsaTec.Language
         /// <param name="panel">需要转换语言的容器</param>
         public static void SetLanToPanel(System.Windows.Forms.Panel panel)
         {
-            foreach (System.Windows.Forms.Control line in panel.Controls)
+            foreach (System.Windows.Forms.Control ctrl in panel.Controls)
             {
-                if (line is ILanguageSupport)
-                    (line as ILanguageSupport).SetLanguage();
+                if (ctrl is ILanguageSupport)
+                    (ctrl as ILanguageSupport).SetLanguage();
             }
         }
 
