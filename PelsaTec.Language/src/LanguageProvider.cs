@@ -386,12 +386,11 @@ namespace PelsaTec.Language
         {
             foreach (NavBarGroup group in navbar.Groups)
             {
-                // Groups and items are cast to NavElement to read their shared Tag and Caption.
-                if (((NavElement)group).Tag != null && ((NavElement)group).Tag is ILanguageSupport)
+                if (group.Tag != null && group.Tag is ILanguageSupport)
                 {
-                    string languageISID = (((NavElement)group).Tag as ILanguageSupport).LanguageISID;
+                    string languageISID = (group.Tag as ILanguageSupport).LanguageISID;
                     string lanName = LanguageProvider.GetLanguage(_CurrentLanguageType, languageISID);
-                    ((NavElement)group).Caption = lanName;
+                    group.Caption = lanName;
                 }
             }
 
@@ -399,11 +398,11 @@ namespace PelsaTec.Language
             // whatever its group.
             foreach (NavBarItem item in navbar.Items)
             {
-                if (((NavElement)item).Tag != null && ((NavElement)item).Tag is ILanguageSupport)
+                if (item.Tag != null && item.Tag is ILanguageSupport)
                 {
-                    string languageISID = (((NavElement)item).Tag as ILanguageSupport).LanguageISID;
+                    string languageISID = (item.Tag as ILanguageSupport).LanguageISID;
                     string lanName = LanguageProvider.GetLanguage(_CurrentLanguageType, languageISID);
-                    ((NavElement)item).Caption = lanName;
+                    item.Caption = lanName;
                 }
             }
         }
