@@ -117,7 +117,7 @@ namespace PelsaTec.Language
                 {
                     // The first element whose ISID matches wins, so duplicate ISIDs after it are
                     // never read.
-                    if (xn.Attributes["ISID"].Value.ToString() == ISID)
+                    if (xn.Attributes["ISID"].Value == ISID)
                     {
                         // The value is read from the attribute named after the language type.
                         return xn.Attributes[LanguageType].Value;

@@ -15,8 +15,7 @@ namespace PelsaTec.Language
         /// </summary>
         public static string GetMsg(string tag,string module)
         {
-            string lan = LanguageProvider.GetMessage(LanguageProvider.CurrentLanguageType.ToString(),tag,module);
-            return lan;
+            return LanguageProvider.GetMessage(LanguageProvider.CurrentLanguageType.ToString(),tag,module);
         }
 
         /// <summary>

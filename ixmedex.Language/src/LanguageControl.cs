@@ -84,14 +84,14 @@ namespace ixmedex.Language
                 XmlElement e_nodelan = (XmlElement)nodelan;
                 // The outer ISID picks the message, then the child whose InfoName equals
                 // LanguageType gives its text; the first such child wins.
-                if (e_nodelan.Attributes["ISID"].Value.ToString() == ISID)
+                if (e_nodelan.Attributes["ISID"].Value == ISID)
                 {
                     XmlNodeList lanlist = nodelan.ChildNodes;
                     foreach (XmlNode lannode in lanlist)
                     {
                         XmlElement e_lannode = (XmlElement)lannode;
 
-                        if (e_lannode.Attributes["InfoName"].Value.ToString() == LanguageType)
+                        if (e_lannode.Attributes["InfoName"].Value == LanguageType)
                         {
                             message = e_lannode.InnerText;
                             return message;
@@ -173,8 +173,7 @@ namespace ixmedex.Language
                 stream = asm.GetManifestResourceStream(resourceName);
                 if (null != stream)
                 {
-                    XmlTextReader reader = null;
-                    reader = new XmlTextReader(stream);
+                    XmlTextReader reader = new XmlTextReader(stream);
                     reader.XmlResolver = null;
                     ds.ReadXml(reader);
                     stream.Close();

@@ -17,8 +17,7 @@ namespace ixmedex.Language
         /// </summary>
         public static string GetMsg(string tag, string module)
         {
-            string msg = LanguageControl.GetMessage(LanguageControl.CurrentLanguageType, tag, module);
-            return msg;
+            return LanguageControl.GetMessage(LanguageControl.CurrentLanguageType, tag, module);
 
         }
 
