@@ -157,7 +157,8 @@ namespace ixmedex.Language{
 			//退出条件判断
 			if(rows == null || rows.Length <= 0) return string.Empty;
 
-			// DEFAULT has no column of its own and reads the ENG text, the provider's starting language.
+			// DEFAULT has no column of its own and reads the ENG text, the provider's starting
+			// language.
 			if(type == LanguageType.DEFAULT) type = LanguageType.ENG;
 			//返回具体类型
 			return rows[0][type.ToString()].ToString();
